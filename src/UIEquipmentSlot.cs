@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Visual representation of an equipment slot.
+/// </summary>
+
+[AddComponentMenu("NGUI/Examples/UI Equipment Slot")]
+public class UIEquipmentSlot : UIItemSlot
+{
+	public InvEquipment equipment;
+	public InvBaseItem.Slot slot;
+
+	protected override InvGameItem observedItem { get { return (equipment != null) ? equipment.GetItem(slot) : null; } }
+	/// <summary>
+	/// Without equipment the offered item is handed back unchanged, so nothing is lost.
+	/// </summary>
+	protected override InvGameItem Replace (InvGameItem item) { return (equipment != null) ? equipment.Replace(slot, item) : item; }
+}
