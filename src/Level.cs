@@ -1385,10 +1385,6 @@ public class Level : MonoBehaviour
         theEnemyTransform = theEnemy;
     }
 
-    /// <summary>
-    /// The fail panel is built here at once, and ShowFailPanel is also invoked after 0.5 s, so two
-    /// fail panels are created.
-    /// </summary>
     public void GameOver()
     {
         if (Ads.instance.HasAD())
@@ -1398,14 +1394,6 @@ public class Level : MonoBehaviour
         Invoke("ShowFailPanel", 0.5f);
         gameObject.GetComponent<AudioSource>().volume = MyDefine.volumn;
         gameObject.GetComponent<AudioSource>().PlayOneShot(failSound);
-        GameObject failP = Object.Instantiate(failPanel) as GameObject;
-        if (theTimeLeft <= 0)
-        {
-            failP.transform.Find("Title").GetComponent<UILabel>().text = "Time Up";
-        }
-        failP.transform.parent = GameObject.Find("Panel").transform;
-        failP.transform.localPosition = Vector3.zero;
-        failP.transform.localScale = new Vector3(1, 1, 1);
         // The game is marked as stopped for other scripts that read MyDefine.isStoped.
         MyDefine.isStoped = true;
     }
