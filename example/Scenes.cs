@@ -209,6 +209,7 @@ public static class Scenes
 		level.theTimeLabel = GameObject.Find("Time").GetComponent<UILabel>();
 		level.levelLabel = Label("LevelID", panel);
 		level.theSlider = Obj("LifeBar", panel).AddComponent<UISlider>();
+		level.theSlider.sliderValue = 1f;
 		level.enemyLifeBar = Obj("EnemyLifeBar", panel).AddComponent<UISlider>();
 		Obj("Background", level.enemyLifeBar.transform, typeof(UISprite));
 		Obj("Foreground", level.enemyLifeBar.transform, typeof(UISprite));
