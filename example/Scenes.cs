@@ -104,8 +104,9 @@ public static class Scenes
 
 		GameObject maps = Engine.Prefab("MapPanel");
 		GameObject mode0 = Obj("MapMode0", maps.transform);
+		// Both map views start active, so every map button has started before ChangeMapMode
+		// clicks one of them.
 		GameObject mode1 = Obj("MapMode1", maps.transform);
-		mode1.SetActive(false);
 		foreach (string id in new[] { "1", "2", "3", "31", "4", "5", "6", "61" })
 		{
 			GameObject b = Obj("BMap" + id, id.Length == 1 && id[0] < '4' || id == "31" ? mode0.transform : mode1.transform, typeof(BoxCollider));

@@ -45,8 +45,7 @@ public abstract class GameTest
 	{
 		Home();
 		Object.FindObjectOfType<HomeUI>().OnClickHomePlayBtn();
-		Engine.Frame();
-		Engine.Frame();
+		Engine.Run(0.1f);
 	}
 
 	/// <summary>A game scene of that map and level, after its first frame.</summary>
