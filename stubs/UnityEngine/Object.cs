@@ -1,6 +1,7 @@
 // Stand-in for the game engine's Object: the base of everything in a scene. A destroyed object
 // compares equal to null and is false as a bool, as the scripts expect. Instantiate copies a whole
-// hierarchy, field by field, pointing references inside the copy at the copies.
+// hierarchy, field by field (but [NonSerialized] ones), pointing references inside the copy at the
+// copies.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -84,7 +85,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					f.SetValue(to, Remap(f.GetValue(from), map));
+					if (!f.IsNotSerialized) f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			}
 		}

@@ -47,7 +47,9 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
+		[NonSerialized]
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		[NonSerialized]
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		/// <summary>Host: the state the animation is in (animation events are the host's to send).</summary>
 		public AnimatorStateInfo state;
