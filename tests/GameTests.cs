@@ -113,6 +113,8 @@ public class GameTests : GameTest
 		Assert.Equal("6 X 100", Text("KillScore"));
 		Assert.Equal(total, PlayerPrefs.GetInt("score1", 0));
 		Assert.Equal(total, PlayerPrefs.GetInt("total1", 0));
+		level.player.GetComponent<PlayerHealth>().ApplyDamage(50);
+		Assert.Equal(100, level.lifeLeft);
 		Engine.Run(10f);
 		Assert.Equal("0", Text("Time"));
 		Assert.Equal(600 + (level.secondsLeft + 1) * 10 + "", Text("Score"));

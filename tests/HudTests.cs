@@ -16,6 +16,7 @@ public class HudTests : GameTest
 			Scenes.Obj(part, guide.transform);
 		}
 		guide.GetComponent<Guide>().DeleteLeft();
+		Assert.NotNull(guide.transform.Find("LabelLeft"));
 		Engine.Frame();
 		Assert.Null(guide.transform.Find("LabelLeft"));
 		Assert.NotNull(guide.transform.Find("LabelRight"));

@@ -136,7 +136,11 @@ namespace UnityEngine
 		/// afresh in a new data folder.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray()) go.destroyed = true;
+			foreach (GameObject go in objects.ToArray())
+			{
+				foreach (Component c in go.components) c.destroyed = true;
+				go.destroyed = true;
+			}
 			objects.Clear();
 			builders.Clear();
 			invokes.Clear();
