@@ -43,8 +43,12 @@ public static class Scenes
 
 	public static UILabel Label(string name, Transform parent, params Type[] scripts)
 	{
-		UILabel label = Obj(name, parent, scripts).AddComponent<UILabel>();
-		return label;
+		GameObject go = Obj(name, parent, typeof(UILabel));
+		foreach (Type t in scripts)
+		{
+			go.AddComponent(t);
+		}
+		return go.GetComponent<UILabel>();
 	}
 
 	static GameObject Hidden(string name, Transform parent)
@@ -166,8 +170,9 @@ public static class Scenes
 	public static void Game()
 	{
 		Transform panel = Obj("Panel").transform;
-		Obj("Main Camera", null, typeof(Camera)).tag = "MainCamera";
-		GameObject.Find("Main Camera").transform.position = new Vector3(0, 1.7f, 0);
+		GameObject camera = Obj("Main Camera", null, typeof(Camera));
+		camera.tag = "MainCamera";
+		camera.transform.position = new Vector3(0, 1.7f, 0);
 
 		GameObject player = Obj("Player", null, typeof(PlayerHealth));
 		player.tag = "Player";

@@ -17,7 +17,6 @@ public class InvBaseItem
 	}
 
 	public int id;
-	public string name;
 	public Slot slot = Slot.None;
 	public int minItemLevel = 1;
 	public int maxItemLevel = 50;

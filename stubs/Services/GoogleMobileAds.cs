@@ -2,7 +2,6 @@
 // ad loaded at once and raises OnAdLoaded; Show records the show. The enums of the API are the
 // ones in src/GoogleMobileAds/Api.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -16,29 +15,17 @@ namespace GoogleMobileAds.Api
 
 	public class AdRequest
 	{
-		public readonly List<string> testDevices = new List<string>();
-
 		public class Builder
 		{
-			readonly AdRequest request = new AdRequest();
+			public Builder AddTestDevice(string deviceId) { return this; }
 
-			public Builder AddTestDevice(string deviceId)
-			{
-				request.testDevices.Add(deviceId);
-				return this;
-			}
-
-			public AdRequest Build() { return request; }
+			public AdRequest Build() { return new AdRequest(); }
 		}
 	}
 
 	public class AdSize
 	{
-		public readonly int width, height;
-
-		AdSize(int width, int height) { this.width = width; this.height = height; }
-
-		public static readonly AdSize IABBanner = new AdSize(468, 60);
+		public static readonly AdSize IABBanner = new AdSize();
 	}
 
 	public class Reward : EventArgs
@@ -88,10 +75,9 @@ namespace GoogleMobileAds.Api
 
 	public class BannerView : AdUnit
 	{
-		public readonly AdPosition position;
 		public bool isVisible;
 
-		public BannerView(string adUnitId, AdSize size, AdPosition position) : base(adUnitId) { this.position = position; }
+		public BannerView(string adUnitId, AdSize size, AdPosition position) : base(adUnitId) { }
 
 		public override void Show()
 		{
