@@ -18,6 +18,14 @@ public class MenuTests : GameTest
 		}
 	}
 
+	/// <summary>The menu with that tab's panel slid in.</summary>
+	static void MenuTab(string tab)
+	{
+		Menu();
+		Engine.Click(GameObject.Find(tab));
+		Slide();
+	}
+
 	[Fact]
 	public void MenuStartsFromSavedProgressAndSettings()
 	{
@@ -155,9 +163,7 @@ public class MenuTests : GameTest
 	public void SettingsSaveAndApply()
 	{
 		PlayerPrefs.SetFloat("LValue", 0.3333f);
-		Menu();
-		Engine.Click(GameObject.Find("BSetting"));
-		Slide();
+		MenuTab("BSetting");
 		Assert.Equal("1", Text("Volume"));
 		Assert.Equal("0.3", Text("LSensitivity"));
 		Assert.Equal("0.5", Text("RSensitivity"));
@@ -180,9 +186,7 @@ public class MenuTests : GameTest
 	{
 		PlayerPrefs.SetInt("money", 1500);
 		PlayerPrefs.SetInt("gunType", 2);
-		Menu();
-		Engine.Click(GameObject.Find("BMore"));
-		Slide();
+		MenuTab("BMore");
 		Assert.Equal("1500", Text("LabelCoin"));
 		Engine.Click(GameObject.Find("Gun1"));
 		Assert.Equal("You get M16A2", Text("Notice"));
@@ -214,9 +218,7 @@ public class MenuTests : GameTest
 	{
 		PlayerPrefs.SetInt("total1", 500);
 		PlayerPrefs.SetInt("scoreMapThree", 700);
-		Menu();
-		Engine.Click(GameObject.Find("BRank"));
-		Slide();
+		MenuTab("BRank");
 		Assert.Equal("500", Text("ScoreMap1"));
 		Assert.Equal("700", Text("ScoreMap4"));
 		Assert.Equal("0", Text("ScoreMap2"));
@@ -238,9 +240,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void LinksAndExit()
 	{
-		Menu();
-		Engine.Click(GameObject.Find("BMore"));
-		Slide();
+		MenuTab("BMore");
 		Engine.Click(GameObject.Find("LinkProStriker3D"));
 		Engine.Click(GameObject.Find("LinkSniperShootWar"));
 		Assert.Equal(new[] { "https://play.google.com/store/apps/details?id=com.dallevex.professionalstriker3d",

@@ -136,12 +136,7 @@ namespace UnityEngine
 		/// afresh in a new data folder.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray())
-			{
-				foreach (Component c in go.components) c.destroyed = true;
-				go.destroyed = true;
-			}
-			objects.Clear();
+			foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToArray()) DestroyNow(go);
 			builders.Clear();
 			invokes.Clear();
 			routines.Clear();
