@@ -70,7 +70,7 @@ public class Ads : MonoBehaviour
 
         // Both networks start initializing here. The Admob objects stay null until the Request
         // methods run, so the Has and Show methods below throw if they are called before that.
-        MobileAds.Initialize(ThisAppID);
+        MobileAds.Initialize(AdmobAppID);
 
         Monetization.Initialize(UnityAppID, false);
     }

@@ -45,6 +45,7 @@ public class BuyOK : MonoBehaviour
 		if(!generated)
 		{
 			Level.theLevel.GenerateOneWave();
+			generated=true;
 		}
 	}
 }

@@ -612,10 +612,7 @@ public class Enemy : MonoBehaviour {
 		Vector3 temp1=mTransform.eulerAngles;
 		mTransform.LookAt(thePlayerTransform);
 		float temp2=mTransform.eulerAngles.y;
-		if(temp1.y-temp2<1){
-			return;
-		}
-		else if(temp2-temp1.y<1){
+		if(Mathf.Abs(Mathf.DeltaAngle(temp1.y,temp2))<1){
 			return;
 		}
 		//平滑记录移动状态

@@ -67,8 +67,8 @@ public class EnemyMap3 : MonoBehaviour
 	public void SetEnemy(int wave)
 	{
 
-		// Wave multiplier: below 4 gives 0.6, 4 to 6 gives 0.8, 31 to 39 gives 1.2, above 40 gives
-		// 1.6, any other wave gives 1. At wave 10 this sets hit 32, life 110 and damage 18, or 9
+		// Wave multiplier: below 4 gives 0.6, 4 to 6 gives 0.8, 31 to 39 gives 1.2, 40 and above
+		// gives 1.6, any other wave gives 1. At wave 10 this sets hit 32, life 110 and damage 18, or 9
 		// when mapID is above 3.
 		float temp = 1;
 		if (wave < 4)
@@ -83,7 +83,7 @@ public class EnemyMap3 : MonoBehaviour
 		{
 			temp = 1.2f;
 		}
-		else if (wave > 40)
+		else if (wave >= 40)
 		{
 			temp = 1.6f;
 		}
@@ -532,21 +532,21 @@ public class EnemyMap3 : MonoBehaviour
 		if (mapID == 1)
 		{
 			//修改最高记录
-			if (PlayerPrefs.GetInt("blockIDMap1", 1) == nowLevel)//通的最大关卡再加1
+			if (PlayerPrefs.GetInt("blockIDMap1", 1) == nowLevel && nowLevel < 45)//通的最大关卡再加1
 			{
 				PlayerPrefs.SetInt("blockIDMap1", nowLevel + 1);
 			}
 		}
 		else if (mapID == 2)
 		{
-			if (PlayerPrefs.GetInt("blockIDMap2", 1) == nowLevel)//通的最大关卡再加1
+			if (PlayerPrefs.GetInt("blockIDMap2", 1) == nowLevel && nowLevel < 45)//通的最大关卡再加1
 			{
 				PlayerPrefs.SetInt("blockIDMap2", nowLevel + 1);
 			}
 		}
 		else if (mapID == 3)
 		{
-			if (PlayerPrefs.GetInt("blockIDMap3", 1) == nowLevel)//通的最大关卡再加1
+			if (PlayerPrefs.GetInt("blockIDMap3", 1) == nowLevel && nowLevel < 45)//通的最大关卡再加1
 			{
 				PlayerPrefs.SetInt("blockIDMap3", nowLevel + 1);
 			}

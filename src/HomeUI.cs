@@ -85,7 +85,7 @@ public class HomeUI : MonoBehaviour {
     public void OnClickExitNoBtn()
     {
         myAudioSource.Play();
-        MyAds.instance.ShouldShowAD();
+        MyAds.instance.ShowAD();
         exitUI.SetActive(false);
     }
 

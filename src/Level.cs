@@ -682,10 +682,9 @@ public class Level : MonoBehaviour
                         isEnemyAllAppear = true;
                 }
 
-                // Stages eight and nine have no time condition. They fire as soon as the live
-                // count allows it after stage seven, since the level checks mean stage seven must
-                // have already run.
-                if (nowLevel > 35 && Enemy.enemyNumNow <= 6 && !isEightTwo)
+                // Stages eight and nine have no time condition. Each fires as soon as the live
+                // count allows it once the stage before it has run.
+                if (nowLevel > 35 && isSevenTwo && Enemy.enemyNumNow <= 6 && !isEightTwo)
                 {
                     GenerateAEnemyMap1(20);
                     GenerateAEnemyMap1(20);
@@ -694,7 +693,7 @@ public class Level : MonoBehaviour
                         isEnemyAllAppear = true;
                 }
 
-                if (nowLevel > 40 && Enemy.enemyNumNow <= 6 && !isNighTwo)
+                if (nowLevel > 40 && isEightTwo && Enemy.enemyNumNow <= 6 && !isNighTwo)
                 {
                     GenerateAEnemyMap1(20);
                     GenerateAEnemyMap1(20);
@@ -778,7 +777,7 @@ public class Level : MonoBehaviour
                         isEnemyAllAppear = true;
                 }
 
-                if (nowLevel > 35 && Enemy.enemyNumNow <= 5 && !isEightTwo)
+                if (nowLevel > 35 && isSevenTwo && Enemy.enemyNumNow <= 5 && !isEightTwo)
                 {
                     GenerateAnEnemyMap2();
                     GenerateAnEnemyMap2();
@@ -787,7 +786,7 @@ public class Level : MonoBehaviour
                         isEnemyAllAppear = true;
                 }
 
-                if (nowLevel > 40 && Enemy.enemyNumNow <= 5 && !isNighTwo)
+                if (nowLevel > 40 && isEightTwo && Enemy.enemyNumNow <= 5 && !isNighTwo)
                 {
                     GenerateAnEnemyMap2();
                     GenerateAnEnemyMap2();
@@ -868,7 +867,7 @@ public class Level : MonoBehaviour
                         isEnemyAllAppear = true;
                 }
 
-                if (nowLevel > 35 && EnemyMap3.enemyNumNow <= 5 && !isEightTwo)
+                if (nowLevel > 35 && isSevenTwo && EnemyMap3.enemyNumNow <= 5 && !isEightTwo)
                 {
                     GeneralAEnemyMap3();
                     GeneralAEnemyMap3();
@@ -877,7 +876,7 @@ public class Level : MonoBehaviour
                         isEnemyAllAppear = true;
                 }
 
-                if (nowLevel > 40 && EnemyMap3.enemyNumNow <= 5 && !isNighTwo)
+                if (nowLevel > 40 && isEightTwo && EnemyMap3.enemyNumNow <= 5 && !isNighTwo)
                 {
                     GeneralAEnemyMap3();
                     GeneralAEnemyMap3();
@@ -962,7 +961,7 @@ public class Level : MonoBehaviour
                         isEnemyAllAppear = true;
                 }
 
-                if (nowLevel > 35 && Enemy.enemyNumNow <= 5 && !isEightTwo)
+                if (nowLevel > 35 && isSevenTwo && Enemy.enemyNumNow <= 5 && !isEightTwo)
                 {
                     GenerateAnEnemyMap31();
                     GenerateAnEnemyMap31();
@@ -971,7 +970,7 @@ public class Level : MonoBehaviour
                         isEnemyAllAppear = true;
                 }
 
-                if (nowLevel > 40 && Enemy.enemyNumNow <= 5 && !isNighTwo)
+                if (nowLevel > 40 && isEightTwo && Enemy.enemyNumNow <= 5 && !isNighTwo)
                 {
                     GenerateAnEnemyMap31();
                     GenerateAnEnemyMap31();

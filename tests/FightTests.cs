@@ -25,12 +25,16 @@ public class FightTests : GameTest
 		Engine.Run(0.5f);
 		Assert.NotEqual(born, enemy.transform.position);
 
+		// By 11 s the enemy hunts the player and turns towards it at 90 degrees a second.
+		Engine.Run(11f);
 		Vector3 player = Player().transform.position;
 		enemy.transform.position = player + new Vector3(0, 0, 5);
-		enemy.transform.eulerAngles = new Vector3(0, 180, 0);
+		enemy.transform.eulerAngles = new Vector3(0, 90, 0);
 		enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().Stop();
 		enemy.GetComponent<EnemyShoot>().SetHitPercentage(100);
 		Engine.Frame();
+		Assert.Equal(new Vector3(0, 91.5f, 0), enemy.transform.eulerAngles);
+		enemy.transform.eulerAngles = new Vector3(0, 180, 0);
 		enemy.SendMessage("ShootFalse");
 		Engine.Run(1f);
 		Assert.Equal(1f, level.theSlider.sliderValue);

@@ -41,6 +41,25 @@ public class GameTests : GameTest
 		Assert.True(Text("AddNum") == "" && Find<UILabel>("AddNum").enabled);
 	}
 
+	/// <summary>
+	/// Plays a level, shooting every enemy each second until all have appeared; gives the kills.
+	/// The shots fall half a second off the stages' whole-second times, so every enemy shot has
+	/// started.
+	/// </summary>
+	static int KillsUntilAllHaveAppeared(int map, int level)
+	{
+		Level played = Play(map, level);
+		Engine.Run(0.5f);
+		for (int second = 0; second < 60 && !played.isEnemyAllAppear; second++)
+		{
+			KillAll(500);
+			Engine.Run(1f);
+		}
+		Engine.Frame();
+		KillAll(500);
+		return played.usalKillNum;
+	}
+
 	[Fact]
 	public void EnemiesComeInStagesUntilAllHaveAppeared()
 	{
@@ -56,6 +75,9 @@ public class GameTests : GameTest
 		Assert.Equal(6, Enemy.enemyNumNow);
 		Assert.True(level.isEnemyAllAppear);
 		Assert.Equal(7, Object.FindObjectsOfType<EnemyDamageReceiver>().Length);
+
+		Assert.Equal(16, KillsUntilAllHaveAppeared(1, 35));
+		Assert.Equal(20, KillsUntilAllHaveAppeared(1, 45));
 	}
 
 	[Fact]
@@ -84,6 +106,8 @@ public class GameTests : GameTest
 		Assert.False(Find<BoxCollider>("BuyBullet2").enabled);
 		Assert.Equal(Color.black, GameObject.Find("BuyBullet2").transform.Find("Background").GetComponent<UISprite>().color);
 
+		// The tap comes just before the frame in which the shop's own 0.5 s timer runs out.
+		Engine.Run(0.4f);
 		Engine.Click(GameObject.Find("BuyOK"));
 		Assert.Equal("W2", Text("LevelID"));
 		Assert.False(MyDefine.isBuying);

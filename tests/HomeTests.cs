@@ -34,6 +34,7 @@ public class HomeTests : GameTest
 		Assert.True(Ads.instance.AdmobOtherAD.IsLoaded() && Ads.instance.AdmobGameOverAD.IsLoaded() && Ads.instance.AdmobRewardedAD.IsLoaded());
 		Assert.True(Ads.instance.isBannerShowing);
 		Assert.True(Directory.Exists(MyAds.instance.path));
+		Assert.Contains("Admob initialized for YOUR_ADMOB_APP_ID", Debug.log);
 
 		Debug.log.Clear();
 		Engine.LoadScene("Welcome");
@@ -125,7 +126,7 @@ public class HomeTests : GameTest
 		Assert.Contains("AD1 Click", AnalyticsEvent.sent);
 		Assert.Contains("https://play.google.com/store/apps/details?id=one.app", Application.openedURLs);
 
-		my.ShowAD();
+		Object.FindObjectOfType<HomeUI>().OnClickExitNoBtn();
 		Assert.True(my.ADUI.activeSelf && my.AD2.activeSelf && !my.AD1.activeSelf);
 		my.ADCloseBtn.onClick.Invoke();
 		Assert.False(my.ADUI.activeSelf);

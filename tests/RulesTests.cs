@@ -22,7 +22,7 @@ public class RulesTests : GameTest
 	{
 		MonoBehaviour enemy = Bare(typeof(Enemy)), map3 = Bare(typeof(EnemyMap3)), zombie = Bare(typeof(Zombie));
 		Assert.Equal(new[] { 61, 83, 84, 107, 130, 157, 170, 228 }, new[] { 3, 4, 6, 7, 30, 31, 42, 43 }.Select(w => HitPoints(enemy, w)));
-		Assert.Equal(new[] { 83, 166, 140, 225 }, new[] { 4, 39, 40, 41 }.Select(w => HitPoints(map3, w)));
+		Assert.Equal(new[] { 83, 166, 224, 225 }, new[] { 4, 39, 40, 41 }.Select(w => HitPoints(map3, w)));
 		Assert.Equal(new[] { 61, 85, 97, 142, 171 }, new[] { 3, 7, 8, 42, 43 }.Select(w => HitPoints(zombie, w)));
 		Enemy e = (Enemy)enemy;
 		e.SetEnemy(10);
@@ -74,6 +74,16 @@ public class RulesTests : GameTest
 		Engine.Frame();
 		Object.FindObjectOfType<Enemy>().SendMessage("LevelUp");
 		Assert.Equal(45, PlayerPrefs.GetInt("blockIDMap1", 1));
+		// Map 3's soldiers are EnemyMap3s, which the example's scene does not build: one starts on
+		// a soldier of this game as map 3 level 45, and wins it.
+		PlayerPrefs.SetInt("blockIDMap3", 45);
+		MyDefine.mapID = 3;
+		GameObject soldier = Object.FindObjectOfType<Enemy>().gameObject;
+		Object.Destroy(soldier.GetComponent<Enemy>());
+		soldier.AddComponent<EnemyMap3>().clothes = new Texture[] { new Texture2D(1, 1) };
+		Engine.Frame();
+		soldier.SendMessage("LevelUp");
+		Assert.Equal(45, PlayerPrefs.GetInt("blockIDMap3", 1));
 
 		Play(4, 1);
 		Engine.Frame();
