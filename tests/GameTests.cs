@@ -55,7 +55,6 @@ public class GameTests : GameTest
 			KillAll(500);
 			Engine.Run(1f);
 		}
-		Engine.Frame();
 		KillAll(500);
 		return played.usalKillNum;
 	}
