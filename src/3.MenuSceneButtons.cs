@@ -74,9 +74,9 @@ public class MenuSceneButtons : MonoBehaviour
 		}
 		this.GetComponent<UIButtonSound>().volume = MyDefine.volumn;
 		if (id == 5) {
-			// With no level chosen, Play opens the map panel instead of loading a scene.
+			// With no level chosen, Play taps the map tab instead of loading a scene.
 			if (MyDefine.nowLevel == 0) {
-				db.SetID(0);
+				GameObject.Find("BMap").SendMessage("OnClick");
 				return;
 			}
 			// Maps of both groups share scenes: 1 and 4, 2 and 5, 3 and 6, 31 and 61.

@@ -290,6 +290,7 @@ public class Ads : MonoBehaviour
         if (AdmobBannerAD.IsLoaded())
         {
             AdmobBannerAD.Show();
+            isBannerShowing = true;
         }
     }
     public void HideBanner()

@@ -22,9 +22,10 @@ public class BCancel : MonoBehaviour
 	
 	}
 	
-	void Update()
+	void LateUpdate()
 	{
-		// The Back key closes the pause panel the same way as a tap.
+		// The Back key closes the pause panel the same way as a tap. LateUpdate comes after every
+		// Update, so BStop sees this key press while still paused and does not pause again.
 		if(Input.GetKeyDown(KeyCode.Escape))
 	   {
 		Destroy(transform.parent.gameObject);

@@ -138,9 +138,9 @@ public class LeftControl : MonoBehaviour
 			{
 				theTouch=Input.touches[i];
 				pos=theTouch.position;
-				// Moved and Ended of the tracked finger are only handled while it stays inside the
-				// region.
-				if(pos.x<screenWidth&&pos.y<top)
+				// Moved of the tracked finger is only handled while it stays inside the region. Ended
+				// and Canceled release the stick wherever the finger is.
+				if((pos.x<screenWidth&&pos.y<top)||theTouch.phase!=TouchPhase.Moved)
 				{
 					if(theTouch.fingerId==fingerID)
 					{
@@ -187,7 +187,7 @@ public class LeftControl : MonoBehaviour
 							vetical.axis=offV*sensitivetyV;
 							
 						}
-						if(theTouch.phase==TouchPhase.Ended)
+						if(theTouch.phase==TouchPhase.Ended||theTouch.phase==TouchPhase.Canceled)
 						{
 							beginTouch=false;
 							theButtonSprite.enabled=false;

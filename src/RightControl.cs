@@ -184,7 +184,7 @@ public class RightControl : MonoBehaviour
 							}
 						}
 					}
-					else if(theTouch.phase==TouchPhase.Ended)
+					else if(theTouch.phase==TouchPhase.Ended||theTouch.phase==TouchPhase.Canceled)
 					{
 						beginTouch=false;
 						

@@ -180,6 +180,8 @@ public class GameTests : GameTest
 		Input.keysDown.Add(KeyCode.Escape);
 		Engine.Run(0.3f);
 		Assert.Equal(1, Count("StopPanel(Clone)"));
+		// A pause button that updates after the panel (here, one made later) sees the same Back press.
+		Object.Instantiate(stop);
 		Input.keysDown.Add(KeyCode.Escape);
 		Engine.Frame();
 		Assert.Equal(0, Count("StopPanel(Clone)"));
@@ -226,6 +228,8 @@ public class GameTests : GameTest
 		Touches(Touch(TouchPhase.Moved, 140, 10, 40, 5), Touch(TouchPhase.Moved, 710, 90, 10, 0));
 		Assert.Equal(0f, left.horizontal.axis);
 		Assert.Equal(0f, right.horizontal.axis);
+		Touches(Touch(TouchPhase.Ended, 140, 200));
+		Assert.False(Find<UISprite>("LeftControl").enabled);
 
 		Touches(Touch(TouchPhase.Began, 600, 300));
 		Touches(Touch(TouchPhase.Moved, 650, 320, 50, 20));
@@ -236,6 +240,10 @@ public class GameTests : GameTest
 		Touches(Touch(TouchPhase.Moved, 670, 320, 10, 0));
 		Assert.Null(guide.transform.Find("LabelRight"));
 		Touches(Touch(TouchPhase.Ended, 660, 320));
+		Assert.Equal(0f, right.horizontal.axis);
+		Touches(Touch(TouchPhase.Began, 600, 300));
+		Touches(Touch(TouchPhase.Moved, 650, 320, 50, 20));
+		Touches(Touch(TouchPhase.Canceled, 650, 320));
 		Assert.Equal(0f, right.horizontal.axis);
 
 		GameObject aim = Scenes.Obj("Aim", null, typeof(BoxCollider));

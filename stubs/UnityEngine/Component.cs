@@ -1,5 +1,6 @@
 // Stand-in for the game engine's Component, Behaviour and MonoBehaviour: the scripts' base classes,
-// with the engine's calls into them (Awake, Start, Update, messages), Invoke and coroutines.
+// with the engine's calls into them (Awake, Start, Update, LateUpdate, messages), Invoke and
+// coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -42,6 +43,8 @@ namespace UnityEngine
 		internal virtual void Begin() { }
 
 		internal virtual void Tick() { }
+
+		internal virtual void LateTick() { }
 	}
 
 	public class Behaviour : Component
@@ -89,6 +92,8 @@ namespace UnityEngine
 		internal override void Begin() { Call("Start"); }
 
 		internal override void Tick() { Call("Update"); }
+
+		internal override void LateTick() { Call("LateUpdate"); }
 
 		public void Invoke(string methodName, float time)
 		{

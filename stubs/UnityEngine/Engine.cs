@@ -108,6 +108,10 @@ namespace UnityEngine
 				if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
 				else if (r.Ready && !r.Step()) routines.Remove(r);
 			}
+			foreach (Behaviour b in live)
+			{
+				if (b.started && Runs(b)) b.LateTick();
+			}
 			foreach (Doomed d in doomed.Where(d => d.time <= Time.time).ToArray())
 			{
 				doomed.Remove(d);
