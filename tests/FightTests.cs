@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 19, 20, 22 and 23: enemies, shots, bites, kills, losing and lives.</summary>
+/// <summary>Enemies, shots, bites, kills, losing and lives.</summary>
 public class FightTests : GameTest
 {
 	static Enemy[] Enemies()

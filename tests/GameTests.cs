@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 16, 17, 18, 21, 24 and 25: a game scene from start to win, pausing and the controls.</summary>
+/// <summary>A game scene from start to win, pausing and the controls.</summary>
 public class GameTests : GameTest
 {
 	static void KillAll(int damage)

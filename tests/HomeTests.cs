@@ -4,7 +4,7 @@ using UnityEngine.Analytics;
 using UnityEngine.Monetization;
 using Xunit;
 
-/// <summary>Jobs 1 to 6: the home scene, its buttons, the game's own ads, the ad networks and sharing.</summary>
+/// <summary>The home scene, its buttons, the game's own ads, the ad networks and sharing.</summary>
 public class HomeTests : GameTest
 {
 	static string Source(string name, string content)

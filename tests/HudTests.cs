@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 26 and 27: the guide and the HUD pieces of a game scene.</summary>
+/// <summary>The guide and the HUD pieces of a game scene.</summary>
 public class HudTests : GameTest
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 28 to 31: the NGUI inventory examples.</summary>
+/// <summary>The NGUI inventory examples.</summary>
 public class InventoryTests : GameTest
 {
 	InvBaseItem sword, armour;

@@ -2,7 +2,7 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7 to 15: the menu scene.</summary>
+/// <summary>The menu scene.</summary>
 public class MenuTests : GameTest
 {
 	static UISprite Sprite(string button, string child = "Background")

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the jobs rest on: scaling, clocks, saved progress, prices, mappings and choices.</summary>
+/// <summary>The rules the game rests on: scaling, clocks, saved progress, prices, mappings and choices.</summary>
 public class RulesTests : GameTest
 {
 	static int HitPoints(MonoBehaviour enemy, int wave)
