@@ -609,16 +609,16 @@ public class Enemy : MonoBehaviour {
     private void RotateTo(){
 
         
-		Vector3 temp1=mTransform.eulerAngles;
+		Vector3 oldAngle=mTransform.eulerAngles;
 		mTransform.LookAt(thePlayerTransform);
-		float temp2=mTransform.eulerAngles.y;
-		if(Mathf.Abs(Mathf.DeltaAngle(temp1.y,temp2))<1){
+		float targetAngleY=mTransform.eulerAngles.y;
+		if(Mathf.Abs(Mathf.DeltaAngle(oldAngle.y,targetAngleY))<1){
 			return;
 		}
 		//平滑记录移动状态
-		float temp3=mRotSpeed*Time.deltaTime;
-		float temp4=Mathf.MoveTowardsAngle(temp1.y,temp2,temp3);
-        mTransform.eulerAngles=new Vector3(0,temp4,0);
+		float maxRotationEvery=mRotSpeed*Time.deltaTime;
+		float rotationTo=Mathf.MoveTowardsAngle(oldAngle.y,targetAngleY,maxRotationEvery);
+        mTransform.eulerAngles=new Vector3(0,rotationTo,0);
     }
     
     
@@ -708,42 +708,42 @@ public class Enemy : MonoBehaviour {
             Level.theLevel.AddScore(100);
             ShowScore("l1");
             //判断击中部位
-            Vector3 temp1 = centerPoint.position - thePlayerTransform.position;
-            Vector3 temp2 = frontPoint.position - centerPoint.position;
-            Vector3 temp3 = backPoint.position - centerPoint.position;
-            Vector3 temp4 = rightPoint.position - centerPoint.position;
-            Vector3 temp5 = leftPoint.position - centerPoint.position;
+            Vector3 dir = centerPoint.position - thePlayerTransform.position;
+            Vector3 frontPointDir = frontPoint.position - centerPoint.position;
+            Vector3 backPointDir = backPoint.position - centerPoint.position;
+            Vector3 rightPointDir = rightPoint.position - centerPoint.position;
+            Vector3 leftPointDir = leftPoint.position - centerPoint.position;
             // Each dot product measures how far a side faces away from the player. The largest
             // positive one wins, with ties kept by the earlier check in the order front, right,
             // back, left. If none is positive, no side animation is set.
-            float temp6 = Vector3.Dot(temp2, temp1);
-            float temp7 = Vector3.Dot(temp3, temp1);
-            float temp8 = Vector3.Dot(temp4, temp1);
-            float temp9 = Vector3.Dot(temp5, temp1);
-            float temp10 = 0;
-            int temp11 = 0;
-            if (temp10 < temp6)
+            float frontDot = Vector3.Dot(frontPointDir, dir);
+            float backDot = Vector3.Dot(backPointDir, dir);
+            float rightDot = Vector3.Dot(rightPointDir, dir);
+            float leftDot = Vector3.Dot(leftPointDir, dir);
+            float maxDot = 0;
+            int side = 0;
+            if (maxDot < frontDot)
             {
-                temp10 = temp6;
-                temp11 = 1;
+                maxDot = frontDot;
+                side = 1;
             }
-            if (temp10 < temp8)
+            if (maxDot < rightDot)
             {
-                temp10 = temp8;
-                temp11 = 2;
+                maxDot = rightDot;
+                side = 2;
             }
 
-            if (temp10 < temp7)
+            if (maxDot < backDot)
             {
-                temp10 = temp7;
-                temp11 = 3;
+                maxDot = backDot;
+                side = 3;
             }
-            if (temp10 < temp9)
+            if (maxDot < leftDot)
             {
-                temp10 = temp9;
-                temp11 = 4;
+                maxDot = leftDot;
+                side = 4;
             }
-            switch (temp11)
+            switch (side)
             {
                 //面部击中
                 case 1:

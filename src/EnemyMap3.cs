@@ -107,11 +107,11 @@ public class EnemyMap3 : MonoBehaviour
 
 
 		//等待射击时间 0.5 - 0.1
-		float f2 = (0.5f - wave * 0.04f);
+		float shootWaitTime = (0.5f - wave * 0.04f);
 		// Reaches the 0.1 floor at wave 10; wave 5 gives 0.3.
-		if (f2 < 0.1f)
-			f2 = 0.1f;
-		gameObject.GetComponent<EnemyShoot>().waitTime = f2;
+		if (shootWaitTime < 0.1f)
+			shootWaitTime = 0.1f;
+		gameObject.GetComponent<EnemyShoot>().waitTime = shootWaitTime;
 
 		//视线
 		viewAngle = (35 + wave);
@@ -593,40 +593,40 @@ public class EnemyMap3 : MonoBehaviour
 			Vector3 leftPointDir = leftPoint.position - centerPoint.position;
 
 			//求各个方向的投影
-			float k1 = Vector3.Dot(frontPointDir, dir);
-			float k2 = Vector3.Dot(backPointDir, dir);
-			float k3 = Vector3.Dot(rightPointDir, dir);
-			float k4 = Vector3.Dot(leftPointDir, dir);
+			float frontDot = Vector3.Dot(frontPointDir, dir);
+			float backDot = Vector3.Dot(backPointDir, dir);
+			float rightDot = Vector3.Dot(rightPointDir, dir);
+			float leftDot = Vector3.Dot(leftPointDir, dir);
 
 			//找出投影值最大的
-			float temp = 0;
-			int id = 0;
+			float maxDot = 0;
+			int side = 0;
 			// Only a positive projection counts, and ties keep the earlier check in the order
-			// front, right, back, left. If none is positive, id stays 0 and no direction animation
-			// is set.
-			if (temp < k1)
+			// front, right, back, left. If none is positive, side stays 0 and no direction
+			// animation is set.
+			if (maxDot < frontDot)
 			{
-				temp = k1;
-				id = 1;
+				maxDot = frontDot;
+				side = 1;
 			}
-			if (temp < k3)
+			if (maxDot < rightDot)
 			{
-				temp = k3;
-				id = 2;
+				maxDot = rightDot;
+				side = 2;
 			}
-			if (temp < k2)
+			if (maxDot < backDot)
 			{
-				temp = k2;
-				id = 3;
+				maxDot = backDot;
+				side = 3;
 			}
-			if (temp < k4)
+			if (maxDot < leftDot)
 			{
-				temp = k4;
-				id = 4;
+				maxDot = leftDot;
+				side = 4;
 			}
 
 			//播放对应的动画
-			switch (id)
+			switch (side)
 			{
 				case 1:
 					//从前往后子弹击穿

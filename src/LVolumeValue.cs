@@ -7,8 +7,8 @@ public class LVolumeValue : MonoBehaviour
 	void Start()
 	{
 		// The default is 1, so a volume that was never saved shows as "1".
-		string sensitivityFloat = PlayerPrefs.GetFloat("Volum", 1f).ToString();
-		gameObject.GetComponent<UILabel>().text = sensitivityFloat.Substring(0, sensitivityFloat.Length >= 3 ? 3 : 1);
+		string volumeFloat = PlayerPrefs.GetFloat("Volum", 1f).ToString();
+		gameObject.GetComponent<UILabel>().text = volumeFloat.Substring(0, volumeFloat.Length >= 3 ? 3 : 1);
 	}
 	
 	/// <summary>

@@ -23,7 +23,7 @@ public class Level : MonoBehaviour
     private bool isSixTwo;
     private bool isSevenTwo;
     private bool isEightTwo;
-    private bool isNighTwo;
+    private bool isNineTwo;
     private bool isTenTwo;
 
     private int labelTime = 90;
@@ -459,7 +459,7 @@ public class Level : MonoBehaviour
         }
     }
 
-    void GeneralAEnemyMap3()
+    void GenerateAEnemyMap3()
     {
         // All 8 points can be used, and this counter is separate from Enemy.enemyNumNow, which the
         // map 3 waves check.
@@ -693,11 +693,11 @@ public class Level : MonoBehaviour
                         isEnemyAllAppear = true;
                 }
 
-                if (nowLevel > 40 && isEightTwo && Enemy.enemyNumNow <= 6 && !isNighTwo)
+                if (nowLevel > 40 && isEightTwo && Enemy.enemyNumNow <= 6 && !isNineTwo)
                 {
                     GenerateAEnemyMap1(20);
                     GenerateAEnemyMap1(20);
-                    isNighTwo = true;
+                    isNineTwo = true;
                     if (nowLevel <= 45)
                         isEnemyAllAppear = true;
                 }
@@ -786,11 +786,11 @@ public class Level : MonoBehaviour
                         isEnemyAllAppear = true;
                 }
 
-                if (nowLevel > 40 && isEightTwo && Enemy.enemyNumNow <= 5 && !isNighTwo)
+                if (nowLevel > 40 && isEightTwo && Enemy.enemyNumNow <= 5 && !isNineTwo)
                 {
                     GenerateAnEnemyMap2();
                     GenerateAnEnemyMap2();
-                    isNighTwo = true;
+                    isNineTwo = true;
                     if (nowLevel <= 45)
                         isEnemyAllAppear = true;
                 }
@@ -799,34 +799,34 @@ public class Level : MonoBehaviour
             {
                 if (!isFirstTwo)
                 {
-                    GeneralAEnemyMap3();
+                    GenerateAEnemyMap3();
                     isFirstTwo = true;
                 }
                 if (Time.time - beginTime > 6f && !isSecondTwo)
                 {
-                    GeneralAEnemyMap3();
-                    GeneralAEnemyMap3();
+                    GenerateAEnemyMap3();
+                    GenerateAEnemyMap3();
                     isSecondTwo = true;
                 }
 
                 if (Time.time - beginTime > 15f && !isThirdTwo)
                 {
-                    GeneralAEnemyMap3();
-                    GeneralAEnemyMap3();
+                    GenerateAEnemyMap3();
+                    GenerateAEnemyMap3();
                     isThirdTwo = true;
                     if (nowLevel <= 5)
                         isEnemyAllAppear = true;
                 }
 
-                // Map 3 limits its stages by EnemyMap3's own counter, because GeneralAEnemyMap3
+                // Map 3 limits its stages by EnemyMap3's own counter, because GenerateAEnemyMap3
                 // raises that counter and not Enemy's.
                 if (nowLevel > 5 && Time.time - beginTime > 18f && EnemyMap3.enemyNumNow < 4 && !isFourthTwo)
                 {
                     if (nowLevel > 20)
                     {
-                        GeneralAEnemyMap3();
+                        GenerateAEnemyMap3();
                     }
-                    GeneralAEnemyMap3();
+                    GenerateAEnemyMap3();
                     isFourthTwo = true;
                     if (nowLevel <= 15)
                         isEnemyAllAppear = true;
@@ -836,9 +836,9 @@ public class Level : MonoBehaviour
                 {
                     if (nowLevel > 25)
                     {
-                        GeneralAEnemyMap3();
+                        GenerateAEnemyMap3();
                     }
-                    GeneralAEnemyMap3();
+                    GenerateAEnemyMap3();
                     isFifthTwo = true;
                     if (nowLevel <= 20)
                         isEnemyAllAppear = true;
@@ -848,19 +848,19 @@ public class Level : MonoBehaviour
                 {
                     if (nowLevel > 25)
                     {
-                        GeneralAEnemyMap3();
+                        GenerateAEnemyMap3();
                     }
-                    GeneralAEnemyMap3();
+                    GenerateAEnemyMap3();
                     isSixTwo = true;
                     if (nowLevel <= 25)
                         isEnemyAllAppear = true;
                 }
                 if (nowLevel > 25 && Time.time - beginTime > 30f && EnemyMap3.enemyNumNow <= 5 && !isSevenTwo)
                 {
-                    GeneralAEnemyMap3();
+                    GenerateAEnemyMap3();
                     if (nowLevel > 30)
                     {
-                        GeneralAEnemyMap3();
+                        GenerateAEnemyMap3();
                     }
                     isSevenTwo = true;
                     if (nowLevel <= 35)
@@ -869,18 +869,18 @@ public class Level : MonoBehaviour
 
                 if (nowLevel > 35 && isSevenTwo && EnemyMap3.enemyNumNow <= 5 && !isEightTwo)
                 {
-                    GeneralAEnemyMap3();
-                    GeneralAEnemyMap3();
+                    GenerateAEnemyMap3();
+                    GenerateAEnemyMap3();
                     isEightTwo = true;
                     if (nowLevel <= 40)
                         isEnemyAllAppear = true;
                 }
 
-                if (nowLevel > 40 && isEightTwo && EnemyMap3.enemyNumNow <= 5 && !isNighTwo)
+                if (nowLevel > 40 && isEightTwo && EnemyMap3.enemyNumNow <= 5 && !isNineTwo)
                 {
-                    GeneralAEnemyMap3();
-                    GeneralAEnemyMap3();
-                    isNighTwo = true;
+                    GenerateAEnemyMap3();
+                    GenerateAEnemyMap3();
+                    isNineTwo = true;
                     if (nowLevel <= 45)
                         isEnemyAllAppear = true;
                 }
@@ -970,11 +970,11 @@ public class Level : MonoBehaviour
                         isEnemyAllAppear = true;
                 }
 
-                if (nowLevel > 40 && isEightTwo && Enemy.enemyNumNow <= 5 && !isNighTwo)
+                if (nowLevel > 40 && isEightTwo && Enemy.enemyNumNow <= 5 && !isNineTwo)
                 {
                     GenerateAnEnemyMap31();
                     GenerateAnEnemyMap31();
-                    isNighTwo = true;
+                    isNineTwo = true;
                     if (nowLevel <= 45)
                         isEnemyAllAppear = true;
                 }
@@ -1227,11 +1227,11 @@ public class Level : MonoBehaviour
             }
             else if (mapID == 6)
             {
-                // Map 6 wave 0 uses GeneralAEnemyMap3, so those enemies are placed at random
+                // Map 6 wave 0 uses GenerateAEnemyMap3, so those enemies are placed at random
                 // points and do not get SetEnemy.
                 for (int i = 0; i < 4; i++)
                 {
-                    GeneralAEnemyMap3();
+                    GenerateAEnemyMap3();
                 }
             }
             if (mapID == 4 || mapID == 5 || mapID == 61)

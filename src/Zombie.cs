@@ -316,11 +316,11 @@ public class Zombie : MonoBehaviour {
 	private void RotateTo () {
 		// Turns only around Y, by at most mRotSpeed degrees per second; LookAt is used just to
 		// read the target yaw.
-		Vector3 cEulerY = mTransform.eulerAngles;
+		Vector3 oldAngle = mTransform.eulerAngles;
 		mTransform.LookAt(thePlayerTransform);
 		float to = mTransform.eulerAngles.y;
 		float step = mRotSpeed * Time.deltaTime;
-		float newY = Mathf.MoveTowardsAngle(cEulerY.y, to, step);
+		float newY = Mathf.MoveTowardsAngle(oldAngle.y, to, step);
 		mTransform.eulerAngles = new Vector3 (0, newY, 0);
 	}
 	private Transform theLifeBarPosTransform;
