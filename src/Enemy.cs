@@ -595,7 +595,6 @@ public class Enemy : MonoBehaviour {
         //根据向量求出两者的夹角
         float angle = Vector2.Angle(targetDir, selfDir);
         // This uses the distance cached in Update, measured to theTarget, not theTarget1.
-        float dis=this.dis;
         //判断玩家是否在视野角度和距离内,以及是否有阻挡物，比如墙等
         if (dis < viewRange && Mathf.Abs(angle) < viewAngle / 2 && !Physics.Linecast(this.transform.position, thePlayerTransform.position, blocksVision))
         {

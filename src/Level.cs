@@ -155,8 +155,8 @@ public class Level : MonoBehaviour
         theCamera = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
         // These ratios turn screen pixels into the 800x480 UI space used to place the enemy life
         // bar.
-        screenWidthR = (float)800f / Screen.width;
-        screenHeightR = (float)480 / Screen.height;
+        screenWidthR = 800f / Screen.width;
+        screenHeightR = 480f / Screen.height;
         enemyLifeBar.transform.Find("Foreground").GetComponent<UISprite>().enabled = false;
         theScoreLabel = GameObject.Find("Score").GetComponent<UILabel>();
 
@@ -990,7 +990,7 @@ public class Level : MonoBehaviour
                 // The final score adds 10 per unused second and 5 per health point to the kill
                 // score. For example, 1200 points with 40 seconds and 60 health saves 1200 + 400 +
                 // 300 = 1900.
-                int theSaveScore = scoreInThisLevel + labelTime * 10 + lifeLeft * 5;
+                int theSaveScore = scoreInThisLevel + labelTime * scorePerSecond + lifeLeft * 5;
                 // labelTime is read here before the countdown below starts spending it, so
                 // secondsLeft holds the seconds that remained at the moment of winning.
                 secondsLeft = labelTime;
@@ -1077,7 +1077,7 @@ public class Level : MonoBehaviour
                 {
                     timeUp = true;
                     // Running out of time is handled as death: 1000 damage goes through the
-                    // player's health, which presumably starts GameOver and the fail panel.
+                    // player's health, which starts GameOver and the fail panel.
                     GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerHealth>().ApplyDamage(1000);
                 }
             }

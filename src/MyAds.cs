@@ -508,21 +508,17 @@ public class MyAds : MonoBehaviour {
 	/// </summary>
 	public void RequestAD1Images(){
 		
-		if(!Directory.Exists(Application.persistentDataPath + "/ImageCache/")){
-			Directory.CreateDirectory(Application.persistentDataPath + "/ImageCache/");
+		if(!Directory.Exists(path)){
+			Directory.CreateDirectory(path);
 		}
 
         //图片
-        string str = path + AD1ImageURL.GetHashCode() + ".PNG";
-
-        AD1ImageCachedPathURL = str;
+        AD1ImageCachedPathURL = path + AD1ImageURL.GetHashCode() + ".PNG";
 
 		AD1ImageFile = new FileInfo(AD1ImageCachedPathURL);
 
         //图片logo
-        str = path + AD1IconURL.GetHashCode() + ".PNG";
-
-        AD1IconCachedPathURL = str;
+        AD1IconCachedPathURL = path + AD1IconURL.GetHashCode() + ".PNG";
 
 		AD1IconFile = new FileInfo(AD1IconCachedPathURL);
 
@@ -542,19 +538,15 @@ public class MyAds : MonoBehaviour {
 
 	public void RequestAD2Images(){
 		
-		if(!Directory.Exists(Application.persistentDataPath + "/ImageCache/")){
-			Directory.CreateDirectory(Application.persistentDataPath + "/ImageCache/");
+		if(!Directory.Exists(path)){
+			Directory.CreateDirectory(path);
 		}
 
-		string str = path + AD2ImageURL.GetHashCode() + ".PNG";
-		
-		AD2ImageCachedPathURL = str;
+		AD2ImageCachedPathURL = path + AD2ImageURL.GetHashCode() + ".PNG";
 		
 		AD2ImageFile = new FileInfo(AD2ImageCachedPathURL);
 
-		str = path + AD2IconURL.GetHashCode() + ".PNG";
-		
-		AD2IconCachedPathURL = str;
+		AD2IconCachedPathURL = path + AD2IconURL.GetHashCode() + ".PNG";
 		
 		AD2IconFile = new FileInfo(AD2IconCachedPathURL);
 
@@ -575,13 +567,11 @@ public class MyAds : MonoBehaviour {
 
 	public void RequestVideoAD1(){
 
-		if(!Directory.Exists(Application.persistentDataPath + "/ImageCache/")){
-			Directory.CreateDirectory(Application.persistentDataPath + "/ImageCache/");
+		if(!Directory.Exists(path)){
+			Directory.CreateDirectory(path);
 		}
 
-		string str = path + VideoAD1URL.GetHashCode() + ".mp4";
-
-		VideoAD1CachedPathURL = str;
+		VideoAD1CachedPathURL = path + VideoAD1URL.GetHashCode() + ".mp4";
 
 		VideoAD1File = new FileInfo(VideoAD1CachedPathURL);
 		
@@ -595,13 +585,11 @@ public class MyAds : MonoBehaviour {
 
 	public void RequestVideoAD2(){
 		
-		if(!Directory.Exists(Application.persistentDataPath + "/ImageCache/")){
-			Directory.CreateDirectory(Application.persistentDataPath + "/ImageCache/");
+		if(!Directory.Exists(path)){
+			Directory.CreateDirectory(path);
 		}
 
-		string str = path + VideoAD2URL.GetHashCode() + ".mp4";
-
-		VideoAD2CachedPathURL = str;
+		VideoAD2CachedPathURL = path + VideoAD2URL.GetHashCode() + ".mp4";
 		
 		VideoAD2File = new FileInfo(VideoAD2CachedPathURL);
 

@@ -22,7 +22,7 @@ public class SetScores : MonoBehaviour
 		}
 		else if(gameObject.name=="TotalScore")
 		{
-			GetComponent<UILabel>().text=Level.theLevel.lifeLeft*5+Level.theLevel.secondsLeft*10+Level.theLevel.headShootNum*150+Level.theLevel.usalKillNum*100+""+"";
+			GetComponent<UILabel>().text=Level.theLevel.lifeLeft*5+Level.theLevel.secondsLeft*10+Level.theLevel.headShootNum*150+Level.theLevel.usalKillNum*100+"";
 		}
 		else if(gameObject.name=="LifeScore")
 		{
