@@ -472,11 +472,7 @@ public class Enemy : MonoBehaviour {
 					AimAt();
 					if (theFireTime >= OneShootTime)
 					{
-						if (theFireTime >= OneShootTime)
-						{
-							Shoot();
-							theFireTime=0;
-						}
+						Shoot();
 						theFireTime=0;
 					}
 				}

@@ -367,7 +367,7 @@ public class EnemyMap3 : MonoBehaviour
 						RotateTo();
 
 						//射击
-						if (theFireTime >= OneShootTime && theFireTime >= OneShootTime)
+						if (theFireTime >= OneShootTime)
 						{
 							if (CanSeeTarget())
 							{
@@ -464,13 +464,13 @@ public class EnemyMap3 : MonoBehaviour
 		bool r = false;
 
 		// Compared on the XZ plane only, so height difference does not change the angle.
-		Vector2 targetPostion = new Vector2(theTarget1Transfrom.position.x - theFirePositionTransform.position.x,//目标向量
+		Vector2 targetDir = new Vector2(theTarget1Transfrom.position.x - theFirePositionTransform.position.x,//目标向量
 									   theTarget1Transfrom.position.z - theFirePositionTransform.position.z);
 		//枪口朝向 
-		Vector2 mousePostion = new Vector2(theFirePositionTransform.forward.x,
+		Vector2 selfDir = new Vector2(theFirePositionTransform.forward.x,
 									   theFirePositionTransform.forward.z);
 		//夹角
-		float angleTo = Vector2.Angle(targetPostion, mousePostion);
+		float angleTo = Vector2.Angle(targetDir, selfDir);
 
 		//射线向量 
 		if (Mathf.Abs(angleTo) < viewAngle / 2)   //比较夹角
